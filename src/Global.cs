@@ -26,10 +26,10 @@ internal static class Program{
 
 public static class App{
 //条件
-	public static List<String> GC;		// 選択中のグレードコードのリスト
+	public static List<String> GC=new List<String>();		// 選択中のグレードコードのリスト
 
-	public static int TGMode;		// 0=公式設定準拠、1=自然数（1）、2=自然数（5）、3=自然数（10）
-	public static int TGSecSet;	// Tick Count の 1秒分
+	public static int TGMode;		// 時間差グラフの縦幅 0=自動、1=最大差x1.1、2=完走者の最大差x1.1、3=優勝者の平均ラップ、4=TGSecSet の秒数
+	public static int TGSecSet;	// TGMode=4 のときの縦幅（秒）
 	public static bool Debug=false;
 	public static bool Quick;		// 速報モード
 	public static bool SetTrackName;	// コースファイルから直接取得

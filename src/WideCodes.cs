@@ -640,15 +640,15 @@ namespace RLC3
             HT.WriteLine("  <thead>");
             HT.WriteLine("    <tr class=\"t_head\">");
 
-            HT.WriteLine(input, 1, "s", 3, "ID");
-            HT.WriteLine(input, 2, "s", 3, "Date");
-            HT.WriteLine(input, 3, "s", 3, "Start");
-            HT.WriteLine(input, 4, "s", 3, "Track");
-            HT.WriteLine(input, 5, "s", 3, "Time");
-            HT.WriteLine(input, 6, "n", 1, "Laps");
-            HT.WriteLine(input, 7, "n", 1, "Entry");
-            HT.WriteLine(input, 8, "s", 3, "Winner");
-            HT.WriteLine(input, 9, "s", 3, "Car");
+            HT.WriteLine(input, 0, "s", 3, "ID");
+            HT.WriteLine(input, 1, "s", 3, "Date");
+            HT.WriteLine(input, 2, "s", 3, "Start");
+            HT.WriteLine(input, 3, "s", 3, "Track");
+            HT.WriteLine(input, 4, "s", 3, "Time");
+            HT.WriteLine(input, 5, "n", 1, "Laps");
+            HT.WriteLine(input, 6, "n", 1, "Entry");
+            HT.WriteLine(input, 7, "s", 3, "Winner");
+            HT.WriteLine(input, 8, "s", 3, "Car");
             HT.WriteLine("    </tr>");
             HT.WriteLine("  </thead>");
 
