@@ -30,19 +30,18 @@ public sealed class EventPerson{
 	public int		Penalty_Count;	// ペナルティ回数（カウント変数など）
 //XML出力用・タグセーフ処理
 	public string Name_safe{
-		// Escapes only angle brackets and double quotes; ampersands pass through unchanged, and a
-		// null Name throws here.
-		get{ return Name.Replace("<","&lt;").Replace(">","&gt;").Replace("\"","&quot;"); }
+		// A null Name throws here.
+		get{ return Name.Replace("&","&amp;").Replace("<","&lt;").Replace(">","&gt;").Replace("\"","&quot;"); }
 	}
 	public string CarName_safe{
-		get{ return CarName.Replace("<","&lt;").Replace(">","&gt;").Replace("\"","&quot;"); }
+		get{ return CarName.Replace("&","&amp;").Replace("<","&lt;").Replace(">","&gt;").Replace("\"","&quot;"); }
 	}
 	public string TeamName_safe{
 		get{
 			// TeamName may be null, so it yields an empty string rather than throwing like the
 			// other escaped properties.
 			if(TeamName==null) return "";
-			else return TeamName.Replace("<","&lt;").Replace(">","&gt;").Replace("\"","&quot;");
+			else return TeamName.Replace("&","&amp;").Replace("<","&lt;").Replace(">","&gt;").Replace("\"","&quot;");
 		}
 	}
 //便宜プロパティ

@@ -572,6 +572,7 @@ namespace RLC3
 			SetupButton(this.OutRef, "OutRef", "参照", 656, 93, 90, 7, new EventHandler(this.OutRef_Click));
 			SetupButton(this.LoadButton, "LoadButton", "読込", 90, 122, 90, 8, new EventHandler(this.LoadButton_Click));
 			SetupLabel(this.InfoLabel, "InfoLabel", "", 190, 124);
+			this.InfoLabel.UseMnemonic = false;
 			SetupCheck(this.OutRace, "OutRace", "決勝結果", 90, 155, 9);
 			SetupCheck(this.OutQual, "OutQual", "予選結果", 250, 155, 10);
 			SetupCheck(this.OutBestLap, "OutBestLap", "ベストラップ", 410, 155, 11);

@@ -13,9 +13,8 @@ internal static class Program{
 		// IndexOutOfRangeException here.
 		string[] s=System.Windows.Forms.Application.ProductVersion.Split('.');
 		App.Name=string.Format("RLC {0}.{1}.{2}",s[0],s[1],s[2]);
-		// This is the working directory at launch, which is not necessarily the folder holding the
-		// executable.
-		App.ExePath=System.Environment.CurrentDirectory;
+		// The folder holding the executable, whatever the working directory at launch.
+		App.ExePath=System.Windows.Forms.Application.StartupPath;
 		// Cached separator string so path building elsewhere can concatenate it directly.
 		App.SP=System.IO.Path.DirectorySeparatorChar.ToString();
 		System.Windows.Forms.Application.EnableVisualStyles();

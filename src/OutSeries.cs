@@ -62,7 +62,7 @@ public sealed class SeriesPerson{
 	public int RunLap;			// 周回数（実計算）
 	public int RunLap_Base;		// 周回数（表示用）
 	public string Name_safe{
-		get{ return Name.Replace("<","&lt;").Replace(">","&gt;").Replace("\"","&quot;"); }
+		get{ return Name.Replace("&","&amp;").Replace("<","&lt;").Replace(">","&gt;").Replace("\"","&quot;"); }
 	}
 }
 public sealed class SeriesCar{
@@ -74,7 +74,7 @@ public sealed class SeriesCar{
 	public int Times_Top3;	// Top3 入賞回数
 	public string Name_safe{
 		// A null Name throws here, unlike TeamName_safe in EventPerson.
-		get{ return Name.Replace("<","&lt;").Replace(">","&gt;").Replace("\"","&quot;"); }
+		get{ return Name.Replace("&","&amp;").Replace("<","&lt;").Replace(">","&gt;").Replace("\"","&quot;"); }
 	}
 }
 }

@@ -162,7 +162,7 @@ namespace RLC3
                             //新規車種
                             IslFile.Add(P.CarName);
                             OS.Sc.Add(new SeriesCar());
-                            OS.Sc[cID].ID = sID;
+                            OS.Sc[cID].ID = cID;
                             OS.Sc[cID].Name = P.CarName;
                         }
                         OS.Sc[cID].Times_Select++;
@@ -793,7 +793,7 @@ namespace RLC3
             HT.WriteLine(input, 0, "n", 3, "ID");
             HT.WriteLine(input, 1, "s", 3, "車名");
             HT.WriteLine(input, 2, "n", 1, "参加台数");
-            HT.WriteLine(input, 2, "n", 1, "選択率");
+            HT.WriteLine(input, 3, "n", 1, "選択率");
             HT.WriteLine(input, 4, "n", 1, "獲得<br />ポイント");
             HT.WriteLine(input, 5, "n", 1, "優勝<br />回数");
             HT.WriteLine(input, 6, "n", 1, "表彰台<br />回数");
@@ -842,16 +842,16 @@ namespace RLC3
             {
                 if (N.Contains(" "))
                 {
-                    n = N.Split(new char[] { ' ' }, 2, StringSplitOptions.RemoveEmptyEntries);
+                    n = N.Split(new char[] { ' ' }, 2);
                 }
                 else if (N.Contains("-"))
                 {
-                    n = N.Split(new char[] { '-' }, 2, StringSplitOptions.RemoveEmptyEntries);
+                    n = N.Split(new char[] { '-' }, 2);
                     n[1] = "-" + n[1];
                 }
                 else if (N.Contains("["))
                 {
-                    n = N.Split(new char[] { '[' }, 2, StringSplitOptions.RemoveEmptyEntries);
+                    n = N.Split(new char[] { '[' }, 2);
                     n[1] = "[" + n[1];
                 }
                 else
@@ -860,10 +860,10 @@ namespace RLC3
                 }
             }
 
-            N = n[0].Replace("<", "&lt;").Replace(">", "&gt;").Replace("\"", "&quot;");
+            N = n[0].Replace("&", "&amp;").Replace("<", "&lt;").Replace(">", "&gt;").Replace("\"", "&quot;");
             if (n[1] != "")
             {
-                N = N + "<br />" + n[1].Replace("<", "&lt;").Replace(">", "&gt;").Replace("\"", "&quot;");
+                N = N + "<br />" + n[1].Replace("&", "&amp;").Replace("<", "&lt;").Replace(">", "&gt;").Replace("\"", "&quot;");
             }
             else if (small)
             {
@@ -1177,7 +1177,7 @@ namespace RLC3
             }
             if (App.TrackListDoc == null) { return ""; }
 
-            XmlNode n = App.TrackListDoc.SelectSingleNode(string.Format("/RLC_trackname/game[@name='{0}']/Track[@path='{1}']", Title, IDName));
+            XmlNode n = App.TrackListDoc.SelectSingleNode(string.Format("/RLC_trackname/game[@name='{0}']/Track[@path={1}]", Title, XQ(IDName)));
             if (n != null)
             {
                 XmlElement xe = (XmlElement)n;
@@ -1270,17 +1270,23 @@ namespace RLC3
 
             string str;
             XmlNode n;
-            str = string.Format("/RLC_Carimage/game[@name='{0}']/CarType[@name='{1}']/Path[@team='{2}']", Title, CarName, TeamName);
+            str = string.Format("/RLC_Carimage/game[@name='{0}']/CarType[@name={1}]/Path[@team={2}]", Title, XQ(CarName), XQ(TeamName));
             n = App.CarImageDoc.SelectSingleNode(str);
             if (n != null) { return n.FirstChild.Value; }
 
-            str = string.Format("/RLC_Carimage/game[@name='{0}']/CarType[@name='{1}']/Path[@team='{2}']", Title, CarName, "none");
+            str = string.Format("/RLC_Carimage/game[@name='{0}']/CarType[@name={1}]/Path[@team='{2}']", Title, XQ(CarName), "none");
             n = App.CarImageDoc.SelectSingleNode(str);
             if (n != null) { return n.FirstChild.Value; }
             return "";
         }
 
-
+        //XPath の文字列リテラル（' や " を含む名前も引けるように）
+        private static string XQ(string s)
+        {
+            if (s == null || !s.Contains("'")) { return "'" + s + "'"; }
+            if (!s.Contains("\"")) { return "\"" + s + "\""; }
+            return "concat('" + s.Replace("'", "', \"'\", '") + "')";
+        }
 
         #endregion
 
@@ -1386,7 +1392,7 @@ namespace RLC3
                                 if (NS == TEP.Name)
                                 {
                                     if (Eve.P[ck].RunLap >= TEP.RunLap) { chAdd = false; break; }
-                                    else { Eve.P.RemoveAt(ck); Names.RemoveAt(ck); break; }
+                                    else { Eve.P.RemoveAt(ck); Names.RemoveAt(ck); Eve.Entry--; break; }
                                 }
                                 ck++;
                             }
@@ -2570,12 +2576,12 @@ namespace RLC3
                     if ((Ev.Out_OrderGraph || Ev.Out_TimeGraph)) { HT.WriteLine("<div id=\"GRAPH\">"); HT.WriteLine("  <h2>Chart</h2>"); }
                     if (Ev.Out_OrderGraph)
                     {
-                        Png = makeGRAPH_order(Ev);
+                        Png.Dispose(); Png = makeGRAPH_order(Ev);
                         HT.WriteLine("  <img src=\"{0}\" alt=\"Order Graph\" class=\"order_graph\" width=\"{1:0}\" height=\"{2:0}\" />", Path.GetFileNameWithoutExtension(Ev.OutFileName) + ".png", Png.Width, Png.Height);
                     }
                     if (Ev.Out_TimeGraph)
                     {
-                        Png2 = makeGRAPH_TimeDiff(Ev);
+                        Png2.Dispose(); Png2 = makeGRAPH_TimeDiff(Ev);
                         if (Png2.Width == 5) { Ev.Out_TimeGraph = false; }
                         else
                         {
@@ -2640,6 +2646,7 @@ namespace RLC3
                     if (Ev.Out_OrderGraph) { if (willOut || !File.Exists(reg)) { Png.Save(reg, System.Drawing.Imaging.ImageFormat.Png); } }
                     reg = Ev.OutFileName.Replace(".html", "_2.png");
                     if (Ev.Out_TimeGraph) { if (willOut || !File.Exists(reg)) { Png2.Save(reg, System.Drawing.Imaging.ImageFormat.Png); } }
+                    Png.Dispose(); Png2.Dispose();
                 }
             }
 
@@ -3769,7 +3776,7 @@ namespace RLC3
             //ライン描画
             for (ycc = Ev.Entry - 1; ycc >= 0; ycc--)
             {
-                Pen pen = new Pen(new SolidBrush(Color.FromArgb(245, Ev.P[ycc].UniqColor)), 2);
+                Pen pen = new Pen(Color.FromArgb(245, Ev.P[ycc].UniqColor), 2);
                 pen.DashStyle = System.Drawing.Drawing2D.DashStyle.Solid;
                 Point pp = new Point();
                 Point pe = new Point();
@@ -3811,6 +3818,7 @@ namespace RLC3
                 pen.EndCap = System.Drawing.Drawing2D.LineCap.NoAnchor;
                 graphSql.DrawLine(pen, pp.X, pp.Y, pp.X + 10, pp.Y);
                 graphSql.DrawString(String.Format("{0:0}:{1}", ycc + 1, Ev.P[ycc].Name), FT, backBrush, pe.X + 10, pe.Y - 8);
+                pen.Dispose();
             }
 
             FT = new Font("Verdana", 15, GraphicsUnit.Pixel);
@@ -4060,7 +4068,7 @@ namespace RLC3
             {
                 if (Ev.P[ycc].RunLap != 0)
                 {
-                    Pen pen = new Pen(new SolidBrush(Color.FromArgb(230, Ev.P[ycc].UniqColor)), 1.9f);
+                    Pen pen = new Pen(Color.FromArgb(230, Ev.P[ycc].UniqColor), 1.9f);
                     pen.DashStyle = System.Drawing.Drawing2D.DashStyle.Solid;
                     bool bPush = false;
                     Point pp = new Point();
@@ -4090,6 +4098,7 @@ namespace RLC3
                             }
                         }
                     }
+                    pen.Dispose();
                 }
             }
 

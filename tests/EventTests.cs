@@ -63,5 +63,35 @@ namespace RLC3.Tests
 			Assert.Equal("", Ev.Log_Qual);
 			Assert.False(Ev.Qual);
 		}
+
+		[Fact]
+		public void AmpersandsAndALeadingTagInNamesAreWrittenAsHtml()
+		{
+			Form1 f = H.Start();
+			H.Set(f, "RaceLog", H.Txt("race.txt", "2008/01/12 21:30:00", @"GameData\Locations\Monza\2003_Monza.TRK",
+				H.Slot("[RLC]Tom&JerryWithAVeryLongName", true, 110, 105), H.Slot("Bob", true, 111, 106)));
+			H.Click(f, "LoadButton");
+			H.Set(f, "OutFile", Path.Combine(H.Dir, "amp.html"));
+			H.C<System.Windows.Forms.CheckBox>(f, "OutLapList").Checked = true;
+			H.Click(f, "WriteButton");
+
+			string page = H.Read("amp.html");
+			Assert.DoesNotMatch("&[^a-z#]", page);
+			Assert.Contains("<td>Car [RLC]Tom&amp;JerryWithAVeryLongName</td>", page);
+			Assert.Contains("<td>Team [RLC]Tom&amp;JerryWithAVeryLongName</td>", page);
+			Assert.Contains("<br />[RLC]Tom&amp;JerryWithAVeryLongName", page);
+		}
+
+		[Fact]
+		public void ADriverInTwoSlotsKeepsOnlyTheLongerRun()
+		{
+			H.Start();
+			RaceEvent Ev = WideCodes.ReadEventLog(H.Txt("race.txt", "2008/01/12 21:30:00", @"GameData\Locations\Monza\2003_Monza.TRK",
+				H.Slot("Alice", false, 110), H.Slot("Bob", true, 111, 106, 107), H.Slot("Alice", true, 110, 105, 106)));
+			Assert.Equal(1, Ev.Success);
+			Assert.Equal(2, Ev.Entry);
+			Assert.Equal(Ev.P.Count, Ev.Entry);
+			Assert.Equal(3, Ev.P.Find(p => p.Name == "Alice").RunLap);
+		}
 	}
 }
