@@ -684,10 +684,10 @@ namespace RLC3
         {
             //ポイントの有無を確認、無ければポイント関連を省略
             string input;
-            bool omitP = false;
+            bool showP = false;
             foreach (SeriesPerson sP in OS.Sp)
             {
-                if (sP.TotalPoint > 0) { omitP = true; break; }
+                if (sP.TotalPoint > 0) { showP = true; break; }
             }
 
             HT.WriteLine("<h2>Player Results</h2>");
@@ -720,7 +720,7 @@ namespace RLC3
             HT.WriteLine(input, 11, "n", 1, "優勝<br />回数", " rowspan = \"3\"");
             HT.WriteLine(input, 12, "n", 1, "表彰台<br />回数", " rowspan = \"3\"");
             HT.WriteLine(input, 13, "n", 1, "Fastest<br />回数", " rowspan = \"3\"");
-            if (omitP) { HT.WriteLine(input, 14, "n", 1, "獲得<br />Point", " rowspan = \"3\""); }
+            if (showP) { HT.WriteLine(input, 14, "n", 1, "獲得<br />Point", " rowspan = \"3\""); }
             HT.WriteLine("      <td rowspan=\"2\" colspan=\"2\">参加時の<br />周回消化</td>");
             HT.WriteLine(input, 17, "n", 1, "走行距離", " rowspan = \"3\"");
             HT.WriteLine("    </tr>");
@@ -767,7 +767,7 @@ namespace RLC3
                 HT.WriteLine("      <td>{0:0}</td>", sP.Times_Won);
                 HT.WriteLine("      <td>{0:0}</td>", sP.Times_Top3);
                 HT.WriteLine("      <td>{0:0}</td>", sP.Times_Fastest);
-                if (omitP) { HT.WriteLine("      <td>{0:0}</td>", sP.TotalPoint); }
+                if (showP) { HT.WriteLine("      <td>{0:0}</td>", sP.TotalPoint); }
                 HT.WriteLine("      <td>{0:0}</td>", sP.RunLap);
                 HT.WriteLine("      <td>{0:0.0%}</td>", (float)sP.RunLap / (float)sP.RunLap_Base);
                 HT.WriteLine("      <td class=\"right\">{0:#,##0}km</td>", sP.RunLength / 1000);
@@ -2792,10 +2792,10 @@ namespace RLC3
         private static void makeHTML_qual(StreamWriter HT, RaceEvent Ev)
         {
             Ev.P.Sort(CompareQualID);
-            bool omitWG = false;
+            bool showWG = false;
             foreach (EventPerson EP in Ev.P)
             {
-                if (EP.WeightMass_Qual > 0) { omitWG = true; break; }
+                if (EP.WeightMass_Qual > 0) { showWG = true; break; }
             }
             HT.WriteLine("<div id=\"QUALIFYING\">");
             HT.WriteLine("<h2>Qualifying Results</h2>");
@@ -2816,7 +2816,7 @@ namespace RLC3
             HT.WriteLine("      <td rowspan=\"2\">Driver</td>");
             HT.WriteLine("      <td rowspan=\"2\">Car</td>");
             if (Ev.Title != "GT Legends") { HT.WriteLine("      <td rowspan=\"2\">Team</td>"); }
-            if (omitWG) { HT.WriteLine("      <td rowspan=\"2\">Weight<br />handicap</td>"); }
+            if (showWG) { HT.WriteLine("      <td rowspan=\"2\">Weight<br />handicap</td>"); }
             HT.WriteLine("      <td rowspan=\"2\" class=\"center\">Time</td>");
             HT.WriteLine("      <td colspan=\"2\" class=\"center\">Gap</td>");
             HT.WriteLine("    </tr>");
@@ -2840,7 +2840,7 @@ namespace RLC3
                 HT.WriteLine("      <td>{0}</td>", str);
                 HT.WriteLine("      <td>{0}</td>", EP.CarName_safe);
                 if (Ev.Title != "GT Legends") { HT.WriteLine("      <td>{0}</td>", EP.TeamName_safe); }
-                if (omitWG)
+                if (showWG)
                 {
                     if (EP.WeightMass_Qual == 0)
                     {
@@ -2884,10 +2884,10 @@ namespace RLC3
         private static void makeHTML_grid(StreamWriter HT, RaceEvent Ev)
         {
             Ev.P.Sort(CompareSTID);
-            bool omitWG = false;
+            bool showWG = false;
             foreach (EventPerson EP in Ev.P)
             {
-                if (EP.WeightMass_Final > 0) { omitWG = true; break; }
+                if (EP.WeightMass_Final > 0) { showWG = true; break; }
             }
             HT.WriteLine("<div id=\"QUALIFYING\">");
             HT.WriteLine("<h2>Starting Gird</h2>");
@@ -2907,7 +2907,7 @@ namespace RLC3
             HT.WriteLine("      <td>Driver</td>");
             HT.WriteLine("      <td>Car</td>");
             HT.WriteLine("      <td>Team</td>");
-            if (omitWG) { HT.WriteLine("      <td>Weight<br />handicap</td>"); }
+            if (showWG) { HT.WriteLine("      <td>Weight<br />handicap</td>"); }
             HT.WriteLine("    </tr>");
 
             HT.WriteLine("  </thead>");
@@ -2923,7 +2923,7 @@ namespace RLC3
                 HT.WriteLine("      <td>{0}</td>", EP.CarName_safe);
                 HT.WriteLine("      <td>{0}</td>", EP.TeamName_safe);
 
-                if (omitWG)
+                if (showWG)
                 {
                     if (EP.WeightMass_Final == 0)
                     {
@@ -2957,25 +2957,25 @@ namespace RLC3
         {
             Ev.P.Sort(CompareRaceOrderID);
             int cc;
-            bool omitWG = false;
+            bool showWG = false;
             foreach (EventPerson EP in Ev.P)
             {
-                if (EP.WeightMass_Final > 0) { omitWG = true; break; }
+                if (EP.WeightMass_Final > 0) { showWG = true; break; }
             }
 
-            bool omitCar, omitTeam, otCar;
+            bool showCar, showTeam, sameCar;
             //車名チェッカー 全車名が同じだったらfalse
-            if (Ev.Title == "GT Legends") { omitCar = true; omitTeam = false; }
+            if (Ev.Title == "GT Legends") { showCar = true; showTeam = false; }
             else
             {
-                otCar = true;
+                sameCar = true;
                 for (cc = 1; cc < Ev.P.Count; cc++)
                 {
-                    if (Ev.P[0].CarName != Ev.P[cc].CarName) { otCar = false; break; }
+                    if (Ev.P[0].CarName != Ev.P[cc].CarName) { sameCar = false; break; }
                 }
-                if (otCar) { omitCar = false; }
-                else { omitCar = true; }
-                if (otCar || Ev.Title == "rFactor") { omitTeam = true; } else { omitTeam = false; }
+                if (sameCar) { showCar = false; }
+                else { showCar = true; }
+                if (sameCar || Ev.Title == "rFactor") { showTeam = true; } else { showTeam = false; }
             }
 
             HT.WriteLine("<div id=\"RACE_RESULTS\">");
@@ -2993,9 +2993,9 @@ namespace RLC3
             HT.WriteLine("    <tr class=\"t_head\">");
             HT.WriteLine("      <td colspan=\"2\" class=\"center\">Position</td>");
             HT.WriteLine("      <td rowspan=\"2\">Driver</td>");
-            if (omitCar) { HT.WriteLine("      <td rowspan=\"2\">Car</td>"); }
-            if (omitTeam) { HT.WriteLine("      <td rowspan=\"2\">Team</td>"); }
-            if (omitWG) { HT.WriteLine("      <td rowspan=\"2\">Weight<br />handicap</td>"); }
+            if (showCar) { HT.WriteLine("      <td rowspan=\"2\">Car</td>"); }
+            if (showTeam) { HT.WriteLine("      <td rowspan=\"2\">Team</td>"); }
+            if (showWG) { HT.WriteLine("      <td rowspan=\"2\">Weight<br />handicap</td>"); }
             HT.WriteLine("      <td rowspan=\"2\" class=\"center\">Finish time<br />/ Status</td>");
             HT.WriteLine("      <td rowspan=\"2\">Laps</td>");
             HT.WriteLine("      <td rowspan=\"2\" colspan=\"2\" class=\"center\">Gap</td>");
@@ -3022,9 +3022,9 @@ namespace RLC3
                 str = Ev.P[cc].Name_safe;
 
                 HT.WriteLine("      <td>{0}</td>", str);
-                if (omitCar) { HT.WriteLine("      <td>{0}</td>", Ev.P[cc].CarName_safe); }
-                if (omitTeam) { HT.WriteLine("      <td>{0}</td>", Ev.P[cc].TeamName_safe); }
-                if (omitWG)
+                if (showCar) { HT.WriteLine("      <td>{0}</td>", Ev.P[cc].CarName_safe); }
+                if (showTeam) { HT.WriteLine("      <td>{0}</td>", Ev.P[cc].TeamName_safe); }
+                if (showWG)
                 {
                     if (Ev.P[cc].WeightMass_Final == 0)
                     {
@@ -3090,10 +3090,10 @@ namespace RLC3
         private static void makeHTML_bestlaps(StreamWriter HT, RaceEvent Ev)
         {
             Ev.P.Sort(CompareBestlapID);
-            bool omitWG = false;
+            bool showWG = false;
             foreach (EventPerson EP in Ev.P)
             {
-                if (EP.WeightMass_Final > 0) { omitWG = true; break; }
+                if (EP.WeightMass_Final > 0) { showWG = true; break; }
             }
 
             HT.WriteLine("<div id=\"FASTEST\">");
@@ -3114,7 +3114,7 @@ namespace RLC3
             HT.WriteLine("      <td rowspan=\"2\">Driver</td>");
             HT.WriteLine("      <td rowspan=\"2\">Car</td>");
             if (Ev.Title != "GT Legends") { HT.WriteLine("      <td rowspan=\"2\">Team</td>"); }
-            if (omitWG) { HT.WriteLine("      <td rowspan=\"2\">Weight<br />handicap</td>"); }
+            if (showWG) { HT.WriteLine("      <td rowspan=\"2\">Weight<br />handicap</td>"); }
             HT.WriteLine("      <td rowspan=\"2\" class=\"center\">Time</td>");
             HT.WriteLine("      <td rowspan=\"2\" class=\"center\">Lap</td>");
             HT.WriteLine("      <td colspan=\"2\" class=\"center\">Gap</td>");
@@ -3140,7 +3140,7 @@ namespace RLC3
                 HT.WriteLine("      <td>{0}</td>", str);
                 HT.WriteLine("      <td>{0}</td>", EP.CarName_safe);
                 if (Ev.Title != "GT Legends") { HT.WriteLine("      <td>{0}</td>", EP.TeamName_safe); }
-                if (omitWG)
+                if (showWG)
                 {
                     if (EP.WeightMass_Final == 0)
                     {
@@ -3191,8 +3191,8 @@ namespace RLC3
             decimal qTime = 3600;
 
             //スタート順位列の有無
-            bool omitCar = true;
-            if (Ev.Title != "rFactor" && Ev.Qual) { omitCar = false; }
+            bool showStart = true;
+            if (Ev.Title != "rFactor" && Ev.Qual) { showStart = false; }
 
             Ev.P.Sort(CompareRaceOrderID);
             if (Ev.Qual)
@@ -3208,7 +3208,7 @@ namespace RLC3
 
             HT.WriteLine("    <tr class=\"t_head\">");
             if (Ev.Qual) { cc++; }
-            if (omitCar) { cc++; }
+            if (showStart) { cc++; }
             HT.WriteLine("      <td colspan=\"{0:0}\" class=\"center\">Position</td>", cc);
             HT.WriteLine("      <td rowspan=\"2\">Name</td>");
             HT.WriteLine("      <td rowspan=\"2\">Car</td>");
@@ -3219,7 +3219,7 @@ namespace RLC3
             HT.WriteLine("    </tr>");
             HT.WriteLine("    <tr class=\"t_head\">");
             if (Ev.Qual) { HT.WriteLine("      <td>Qual</td>"); }
-            if (omitCar) { HT.WriteLine("      <td>Start</td>"); }
+            if (showStart) { HT.WriteLine("      <td>Start</td>"); }
             HT.WriteLine("      <td>Finish</td>");
             HT.WriteLine("      <td>Bestlap</td>");
             if (Ev.Qual)
@@ -3243,7 +3243,7 @@ namespace RLC3
             {
                 HT.WriteLine("    <tr class=\"{0}\">", EveorOdd(cc));
                 if (Ev.Qual) { HT.WriteLine("      <td class=\"center\">{0:0}</td>", EP.Pos_Qual + 1); }
-                if (omitCar) { HT.WriteLine("      <td class=\"center\">{0}</td>", (Ev.Qual || (Ev.Title == "rFactor")) ? (EP.Pos_Start + 1).ToString("0") : "-"); }
+                if (showStart) { HT.WriteLine("      <td class=\"center\">{0}</td>", (Ev.Qual || (Ev.Title == "rFactor")) ? (EP.Pos_Start + 1).ToString("0") : "-"); }
                 HT.WriteLine("      <td class=\"center\">{0:0}</td>", EP.Pos_Finish + 1);
                 HT.WriteLine("      <td class=\"center\">{0:0}</td>", EP.Pos_BestLap + 1);
                 HT.WriteLine("      <td>{0}</td>", EP.Name_safe);
