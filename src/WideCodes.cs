@@ -60,7 +60,7 @@ namespace RLC3
         public static void calc_series(Series SEt, OutSeries OS, ProgressBar PB)
         {
             PB.Step = 1;
-            List<string> IslFile = new List<string>();
+            List<string> CarList = new List<string>();
 
             string[] dp = SEt.Point.Split(new char[] { ',' }, StringSplitOptions.RemoveEmptyEntries);
             int[] point = new int[18];
@@ -156,11 +156,11 @@ namespace RLC3
                     if (SEt.Out_CarSelect)
                     {
                         int cID;
-                        for (cID = 0; cID < IslFile.Count; cID++) { if (IslFile[cID] == P.CarName) { break; } }
-                        if (cID == IslFile.Count)
+                        for (cID = 0; cID < CarList.Count; cID++) { if (CarList[cID] == P.CarName) { break; } }
+                        if (cID == CarList.Count)
                         {
                             //新規車種
-                            IslFile.Add(P.CarName);
+                            CarList.Add(P.CarName);
                             OS.Sc.Add(new SeriesCar());
                             OS.Sc[cID].ID = cID;
                             OS.Sc[cID].Name = P.CarName;
@@ -357,11 +357,11 @@ namespace RLC3
                     HT.WriteLine("      <td>{0:0}</td>", OS.Sp[cc].TotalPoint);
                     HT.WriteLine("      <td>{0:0.0}</td>", (float)OS.Sp[cc].TotalPoint / (float)OS.Sp[cc].Times_Entry);
 
-                    for (int vvv = 0; vvv < OS.Rs.Count; vvv++)
+                    for (int ev = 0; ev < OS.Rs.Count; ev++)
                     {
-                        if (OS.Sp[cc].Point[vvv] >= 0)
+                        if (OS.Sp[cc].Point[ev] >= 0)
                         {
-                            HT.WriteLine("      <td{1}>{0:0}</td>", OS.Sp[cc].Point[vvv], OS.Sp[cc].Won[vvv] ? " class=\"top\"" : "");
+                            HT.WriteLine("      <td{1}>{0:0}</td>", OS.Sp[cc].Point[ev], OS.Sp[cc].Won[ev] ? " class=\"top\"" : "");
                         }
                         else
                         {
@@ -636,19 +636,19 @@ namespace RLC3
             HT.WriteLine("    <col class=\"col_car\" />");
             HT.WriteLine("  </colgroup>");
 
-            string input = "      <td class=\"link_sort\" onclick=\"ST('EVENT_LIST', {0:0}, '{1}', {2:0})\" onkeypress=\"ST('EVENT_LIST', {0:0}, '{1}', {2:0})\">{3}</td>";
+            string sortHead = "      <td class=\"link_sort\" onclick=\"ST('EVENT_LIST', {0:0}, '{1}', {2:0})\" onkeypress=\"ST('EVENT_LIST', {0:0}, '{1}', {2:0})\">{3}</td>";
             HT.WriteLine("  <thead>");
             HT.WriteLine("    <tr class=\"t_head\">");
 
-            HT.WriteLine(input, 0, "s", 3, "ID");
-            HT.WriteLine(input, 1, "s", 3, "Date");
-            HT.WriteLine(input, 2, "s", 3, "Start");
-            HT.WriteLine(input, 3, "s", 3, "Track");
-            HT.WriteLine(input, 4, "s", 3, "Time");
-            HT.WriteLine(input, 5, "n", 1, "Laps");
-            HT.WriteLine(input, 6, "n", 1, "Entry");
-            HT.WriteLine(input, 7, "s", 3, "Winner");
-            HT.WriteLine(input, 8, "s", 3, "Car");
+            HT.WriteLine(sortHead, 0, "s", 3, "ID");
+            HT.WriteLine(sortHead, 1, "s", 3, "Date");
+            HT.WriteLine(sortHead, 2, "s", 3, "Start");
+            HT.WriteLine(sortHead, 3, "s", 3, "Track");
+            HT.WriteLine(sortHead, 4, "s", 3, "Time");
+            HT.WriteLine(sortHead, 5, "n", 1, "Laps");
+            HT.WriteLine(sortHead, 6, "n", 1, "Entry");
+            HT.WriteLine(sortHead, 7, "s", 3, "Winner");
+            HT.WriteLine(sortHead, 8, "s", 3, "Car");
             HT.WriteLine("    </tr>");
             HT.WriteLine("  </thead>");
 
@@ -683,7 +683,7 @@ namespace RLC3
         private static void make_PlayerRecord(StreamWriter HT, OutSeries OS)
         {
             //ポイントの有無を確認、無ければポイント関連を省略
-            string input;
+            string sortHead;
             bool showP = false;
             foreach (SeriesPerson sP in OS.Sp)
             {
@@ -703,50 +703,50 @@ namespace RLC3
             HT.WriteLine("    <col class=\"col_dat4\" />");
             HT.WriteLine("  </colgroup>");
 
-            input = "      <td{4} class=\"link_sort\" onclick=\"ST('PLAYER_RESULT', {0:0}, '{1}', {2:0})\" onkeypress=\"ST('PLAYER_RESULT', {0:0}, '{1}', {2:0})\">{3}</td>";
+            sortHead = "      <td{4} class=\"link_sort\" onclick=\"ST('PLAYER_RESULT', {0:0}, '{1}', {2:0})\" onkeypress=\"ST('PLAYER_RESULT', {0:0}, '{1}', {2:0})\">{3}</td>";
             HT.WriteLine("  <thead>");
             HT.WriteLine("    <tr class=\"t_head\">");
 
-            HT.WriteLine(input, 0, "s", 3, "ID", " rowspan = \"3\"");
-            HT.WriteLine(input, 1, "s", 3, "エントリー名", " rowspan = \"3\"");
-            HT.WriteLine(input, 2, "n", 1, "参加<br />回数", " rowspan = \"3\"");
-            HT.WriteLine(input, 3, "n", 1, "完走<br />回数", " rowspan = \"3\"");
-            HT.WriteLine(input, 4, "n", 1, "完走率", " rowspan = \"3\"");
+            HT.WriteLine(sortHead, 0, "s", 3, "ID", " rowspan = \"3\"");
+            HT.WriteLine(sortHead, 1, "s", 3, "エントリー名", " rowspan = \"3\"");
+            HT.WriteLine(sortHead, 2, "n", 1, "参加<br />回数", " rowspan = \"3\"");
+            HT.WriteLine(sortHead, 3, "n", 1, "完走<br />回数", " rowspan = \"3\"");
+            HT.WriteLine(sortHead, 4, "n", 1, "完走率", " rowspan = \"3\"");
 
             HT.WriteLine("      <td colspan=\"2\">予選順位</td>");
             HT.WriteLine("      <td colspan=\"3\">決勝順位</td>");
 
-            HT.WriteLine(input, 10, "n", 1, "ポール<br />回数", " rowspan = \"3\"");
-            HT.WriteLine(input, 11, "n", 1, "優勝<br />回数", " rowspan = \"3\"");
-            HT.WriteLine(input, 12, "n", 1, "表彰台<br />回数", " rowspan = \"3\"");
-            HT.WriteLine(input, 13, "n", 1, "Fastest<br />回数", " rowspan = \"3\"");
-            if (showP) { HT.WriteLine(input, 14, "n", 1, "獲得<br />Point", " rowspan = \"3\""); }
+            HT.WriteLine(sortHead, 10, "n", 1, "ポール<br />回数", " rowspan = \"3\"");
+            HT.WriteLine(sortHead, 11, "n", 1, "優勝<br />回数", " rowspan = \"3\"");
+            HT.WriteLine(sortHead, 12, "n", 1, "表彰台<br />回数", " rowspan = \"3\"");
+            HT.WriteLine(sortHead, 13, "n", 1, "Fastest<br />回数", " rowspan = \"3\"");
+            if (showP) { HT.WriteLine(sortHead, 14, "n", 1, "獲得<br />Point", " rowspan = \"3\""); }
             HT.WriteLine("      <td rowspan=\"2\" colspan=\"2\">参加時の<br />周回消化</td>");
-            HT.WriteLine(input, 17, "n", 1, "走行距離", " rowspan = \"3\"");
+            HT.WriteLine(sortHead, 17, "n", 1, "走行距離", " rowspan = \"3\"");
             HT.WriteLine("    </tr>");
 
             HT.WriteLine("    <tr class=\"t_head\">");
 
-            HT.WriteLine(input, 5, "n", 3, "最高", " rowspan = \"2\"");
-            HT.WriteLine(input, 6, "n", 3, "平均", " rowspan = \"2\"");
-            HT.WriteLine(input, 7, "n", 3, "最高", " rowspan = \"2\"");
+            HT.WriteLine(sortHead, 5, "n", 3, "最高", " rowspan = \"2\"");
+            HT.WriteLine(sortHead, 6, "n", 3, "平均", " rowspan = \"2\"");
+            HT.WriteLine(sortHead, 7, "n", 3, "最高", " rowspan = \"2\"");
             HT.WriteLine("      <td colspan=\"2\">平均</td>");
             HT.WriteLine("    </tr>");
 
             HT.WriteLine("    <tr class=\"t_head\">");
-            HT.WriteLine(input, 8, "n", 3, "参加", "");
-            HT.WriteLine(input, 9, "n", 3, "完走", "");
-            HT.WriteLine(input, 15, "n", 1, "周回数", "");
-            HT.WriteLine(input, 16, "n", 1, "%", "");
+            HT.WriteLine(sortHead, 8, "n", 3, "参加", "");
+            HT.WriteLine(sortHead, 9, "n", 3, "完走", "");
+            HT.WriteLine(sortHead, 15, "n", 1, "周回数", "");
+            HT.WriteLine(sortHead, 16, "n", 1, "%", "");
             HT.WriteLine("    </tr>");
             HT.WriteLine("  </thead>");
 
             HT.WriteLine("  <tbody>");
-            int xxx = 0;
+            int row = 0;
             foreach (SeriesPerson sP in OS.Sp)
             {
-                HT.WriteLine("    <tr class=\"{0}\">", EveorOdd(xxx++));
-                HT.WriteLine("      <td>{0:000}</td>", xxx);
+                HT.WriteLine("    <tr class=\"{0}\">", EveorOdd(row++));
+                HT.WriteLine("      <td>{0:000}</td>", row);
                 HT.WriteLine("      <td class=\"left\">{0}</td>", sP.Name_safe);
                 HT.WriteLine("      <td>{0:0}</td>", sP.Times_Entry);
                 HT.WriteLine("      <td>{0:0}</td>", sP.Times_Entry - sP.Times_Retire);
@@ -785,18 +785,18 @@ namespace RLC3
         {
             OS.Sc.Sort(CompareSeriesCar);
 
-            string input = "      <td class=\"link_sort\" onclick=\"ST('CAR_STANDINGS', {0:0}, '{1}', {2:0})\" onkeypress=\"ST('CAR_STANDINGS', {0:0}, '{1}', {2:0})\">{3}</td>";
+            string sortHead = "      <td class=\"link_sort\" onclick=\"ST('CAR_STANDINGS', {0:0}, '{1}', {2:0})\" onkeypress=\"ST('CAR_STANDINGS', {0:0}, '{1}', {2:0})\">{3}</td>";
             HT.WriteLine("<h2>Car Type Standings</h2>");
             HT.WriteLine("<table id=\"CAR_STANDINGS\" summary=\"Car Selected\">");
             HT.WriteLine("  <thead>");
             HT.WriteLine("    <tr class=\"t_head\">");
-            HT.WriteLine(input, 0, "n", 3, "ID");
-            HT.WriteLine(input, 1, "s", 3, "車名");
-            HT.WriteLine(input, 2, "n", 1, "参加台数");
-            HT.WriteLine(input, 3, "n", 1, "選択率");
-            HT.WriteLine(input, 4, "n", 1, "獲得<br />ポイント");
-            HT.WriteLine(input, 5, "n", 1, "優勝<br />回数");
-            HT.WriteLine(input, 6, "n", 1, "表彰台<br />回数");
+            HT.WriteLine(sortHead, 0, "n", 3, "ID");
+            HT.WriteLine(sortHead, 1, "s", 3, "車名");
+            HT.WriteLine(sortHead, 2, "n", 1, "参加台数");
+            HT.WriteLine(sortHead, 3, "n", 1, "選択率");
+            HT.WriteLine(sortHead, 4, "n", 1, "獲得<br />ポイント");
+            HT.WriteLine(sortHead, 5, "n", 1, "優勝<br />回数");
+            HT.WriteLine(sortHead, 6, "n", 1, "表彰台<br />回数");
             HT.WriteLine("    </tr>");
             HT.WriteLine("  </thead>");
 
@@ -1197,9 +1197,9 @@ namespace RLC3
                 f.StartPosition = FormStartPosition.CenterScreen;
                 f.ShowInTaskbar = true;
                 f.Text = App.Name + " -コース名の設定";
-                foreach (Form _ in Application.OpenForms)
+                foreach (Form of in Application.OpenForms)
                 {
-                    if (_.Name == "Form1" && _.Text != "-")
+                    if (of.Name == "Form1" && of.Text != "-")
                     {
                         f.StartPosition = FormStartPosition.CenterParent;
                         f.ShowInTaskbar = false;
@@ -2384,12 +2384,12 @@ namespace RLC3
 
         private static DateTime CheckXMLLog(string FileName, string Session)
         {
-            DateTime ppp = System.DateTime.Parse("1977/03/25 00:00:00");
+            DateTime logTime = System.DateTime.Parse("1977/03/25 00:00:00");
             using (FileStream FR = new FileStream(FileName, FileMode.Open, FileAccess.Read))
             {
-                if (FR.Length == 0) { return ppp; }
+                if (FR.Length == 0) { return logTime; }
                 StreamReader SR = new StreamReader(FR, System.Text.Encoding.UTF8);
-                if (SR.ReadLine() != "<?xml version=\"1.0\" encoding=\"utf-8\"?>") { return ppp; }
+                if (SR.ReadLine() != "<?xml version=\"1.0\" encoding=\"utf-8\"?>") { return logTime; }
 
                 XmlReaderSettings SET = new XmlReaderSettings();
                 SET.IgnoreComments = true;
@@ -2412,7 +2412,7 @@ namespace RLC3
                             {
                                 case "TimeString":
                                     XR.Read();
-                                    ppp = System.DateTime.Parse(XR.Value);
+                                    logTime = System.DateTime.Parse(XR.Value);
                                     matchC++;
                                     break;
                                 case "Qualify":
@@ -2431,13 +2431,13 @@ namespace RLC3
                         }
                     }
                 }
-                if (matchC != 3) { ppp = System.DateTime.Parse("1977/03/25 00:00:00"); }
+                if (matchC != 3) { logTime = System.DateTime.Parse("1977/03/25 00:00:00"); }
                 XR.Close();
 
                 SR.Close();
                 FR.Close();
             }
-            return ppp;
+            return logTime;
         }
         #endregion
         #endregion
@@ -3735,15 +3735,15 @@ namespace RLC3
             Color LineCor = Color.FromArgb(10066329);
             Pen PenG = new Pen(new SolidBrush(Color.FromArgb(255, Color.FromArgb(11053224))), 0.5f);
             Bitmap bitImage = new Bitmap(ImgX, ImgY, System.Drawing.Imaging.PixelFormat.Format32bppArgb);
-            Graphics graphSql = Graphics.FromImage(bitImage);
-            graphSql.TextRenderingHint = System.Drawing.Text.TextRenderingHint.ClearTypeGridFit;
-            graphSql.InterpolationMode = System.Drawing.Drawing2D.InterpolationMode.HighQualityBicubic;
+            Graphics graph = Graphics.FromImage(bitImage);
+            graph.TextRenderingHint = System.Drawing.Text.TextRenderingHint.ClearTypeGridFit;
+            graph.InterpolationMode = System.Drawing.Drawing2D.InterpolationMode.HighQualityBicubic;
             Color cBk = Color.FromArgb(int.Parse(ks[2], System.Globalization.NumberStyles.AllowHexSpecifier));
-            graphSql.Clear(Color.FromArgb(255, cBk));
-            graphSql.SmoothingMode = System.Drawing.Drawing2D.SmoothingMode.None;
+            graph.Clear(Color.FromArgb(255, cBk));
+            graph.SmoothingMode = System.Drawing.Drawing2D.SmoothingMode.None;
 
             SolidBrush backBrush = new SolidBrush(Color.FromArgb(255, LineCor));
-            graphSql.FillRectangle(backBrush, Xpoint, Ypoint, sizeX, sizeY);
+            graph.FillRectangle(backBrush, Xpoint, Ypoint, sizeX, sizeY);
             backBrush = new SolidBrush(Color.FromArgb(255, Color.FromArgb(int.Parse(ks[1], System.Globalization.NumberStyles.AllowHexSpecifier))));
 
             FT = new Font("Arial", 13, GraphicsUnit.Pixel);
@@ -3753,25 +3753,25 @@ namespace RLC3
             int lblX, lblW;
             for (xcc = 0; xcc <= Ev.Lap; xcc++)
             {
-                graphSql.DrawLine(PenG, Xpoint + xcc * DX, Ypoint - 1, Xpoint + xcc * DX, Ypoint + sizeY);
+                graph.DrawLine(PenG, Xpoint + xcc * DX, Ypoint - 1, Xpoint + xcc * DX, Ypoint + sizeY);
                 lbl = (xcc + 1).ToString("0");
                 if (xcc == Ev.Lap) { lbl = "F"; }
                 lblW = TextRenderer.MeasureText(lbl, FT).Width;
                 lblX = Xpoint + xcc * DX - lblW / 2 + 2;
                 if (lblX > Zpoint)
                 {
-                    graphSql.DrawString(lbl, FT, backBrush, lblX, Ypoint - 16);
+                    graph.DrawString(lbl, FT, backBrush, lblX, Ypoint - 16);
                     Zpoint = lblX + lblW;
                 }
             }
             for (xcc = 0; xcc <= Ev.Entry + 1; xcc++)
             {
-                graphSql.DrawLine(PenG, Xpoint, Ypoint + xcc * DY, Xpoint + sizeX, Ypoint + xcc * DY);
-                if (xcc > 0 && xcc <= Ev.Entry) { graphSql.DrawString(xcc.ToString("0"), FT, backBrush, Xpoint - 18 - TextRenderer.MeasureText(xcc.ToString("0"), FT).Width / 2, Ypoint + xcc * DY - 8); }
+                graph.DrawLine(PenG, Xpoint, Ypoint + xcc * DY, Xpoint + sizeX, Ypoint + xcc * DY);
+                if (xcc > 0 && xcc <= Ev.Entry) { graph.DrawString(xcc.ToString("0"), FT, backBrush, Xpoint - 18 - TextRenderer.MeasureText(xcc.ToString("0"), FT).Width / 2, Ypoint + xcc * DY - 8); }
             }
             PenG.Dispose();
 
-            graphSql.SmoothingMode = System.Drawing.Drawing2D.SmoothingMode.HighQuality;
+            graph.SmoothingMode = System.Drawing.Drawing2D.SmoothingMode.HighQuality;
             FT = new Font("Arial", 14, GraphicsUnit.Pixel);
             //ライン描画
             for (ycc = Ev.Entry - 1; ycc >= 0; ycc--)
@@ -3788,7 +3788,7 @@ namespace RLC3
                         pe.Y = Ypoint + DY * (iOrder[0, ycc] + 1);
                         pp.X = Xpoint;
                         pp.Y = pe.Y;
-                        graphSql.DrawLine(pen, pp, pe);
+                        graph.DrawLine(pen, pp, pe);
                     }
                     if (Tcc == 2 && chs == 2) { pp.X = Xpoint; pp.Y = Ypoint + DY * (iOrder[1, ycc] + 1); }
                     if (Ev.P[ycc].RunLap >= Tcc)
@@ -3797,7 +3797,7 @@ namespace RLC3
                         pe.Y = (iOrder[Tcc, ycc] + 1) * DY + Ypoint;
                         if (Ev.P[ycc].Lap[Tcc - 1].Cut) { pen.DashPattern = new float[] { 1.2f, 0.9f }; pen.DashStyle = System.Drawing.Drawing2D.DashStyle.Custom; }
                         if ((Ev.P[ycc].RunLap == Tcc) && (Ev.P[ycc].RunLap < Ev.Lap)) { pen.EndCap = System.Drawing.Drawing2D.LineCap.RoundAnchor; }
-                        graphSql.DrawLine(pen, pp, pe);
+                        graph.DrawLine(pen, pp, pe);
                         pen.DashStyle = System.Drawing.Drawing2D.DashStyle.Solid;
                         pp = pe;
                     }
@@ -3810,24 +3810,24 @@ namespace RLC3
                         {
                             pen.EndCap = System.Drawing.Drawing2D.LineCap.NoAnchor;
                             pen.DashPattern = new float[] { 4, 2.5f }; pen.DashStyle = System.Drawing.Drawing2D.DashStyle.Custom;
-                            graphSql.DrawLine(pen, pp, pe);
+                            graph.DrawLine(pen, pp, pe);
                             pp = pe;
                         }
                     }
                 }
                 pen.EndCap = System.Drawing.Drawing2D.LineCap.NoAnchor;
-                graphSql.DrawLine(pen, pp.X, pp.Y, pp.X + 10, pp.Y);
-                graphSql.DrawString(String.Format("{0:0}:{1}", ycc + 1, Ev.P[ycc].Name), FT, backBrush, pe.X + 10, pe.Y - 8);
+                graph.DrawLine(pen, pp.X, pp.Y, pp.X + 10, pp.Y);
+                graph.DrawString(String.Format("{0:0}:{1}", ycc + 1, Ev.P[ycc].Name), FT, backBrush, pe.X + 10, pe.Y - 8);
                 pen.Dispose();
             }
 
             FT = new Font("Verdana", 15, GraphicsUnit.Pixel);
             backBrush = new SolidBrush(Color.FromArgb(255, Color.FromArgb(0)));
-            graphSql.DrawString("Lap Order:", FT, backBrush, 3, 1);
+            graph.DrawString("Lap Order:", FT, backBrush, 3, 1);
             backBrush = new SolidBrush(Color.FromArgb(255, Color.FromArgb(int.Parse(ks[1], System.Globalization.NumberStyles.AllowHexSpecifier))));
-            graphSql.DrawString("Lap Order:", FT, backBrush, 2, 0);
+            graph.DrawString("Lap Order:", FT, backBrush, 2, 0);
             backBrush.Dispose();
-            graphSql.Dispose();
+            graph.Dispose();
 
             return bitImage;
         }
@@ -3878,7 +3878,7 @@ namespace RLC3
             //タイム差は単純にスタートから終了までのタイム
             decimal maxTm = 0, minTm2 = 0, maxTmFin = 0;
             decimal tmp;
-            string tmp3;
+            string txt;
             int chs;
 
             foreach (EventPerson EP in Ev.P)
@@ -3986,8 +3986,8 @@ namespace RLC3
             tmp = (dsp_tm - minTm2) / sizeY;
             if (tmp == 0)
             {
-                tmp3 = "時間差変動グラフの出力ができません。\nおそらくログファイルが異常だと思われます。\n[" + Ev.Log_Race + "]";
-                MessageBox.Show(tmp3, App.Name, MessageBoxButtons.OK, MessageBoxIcon.Error);
+                txt = "時間差変動グラフの出力ができません。\nおそらくログファイルが異常だと思われます。\n[" + Ev.Log_Race + "]";
+                MessageBox.Show(txt, App.Name, MessageBoxButtons.OK, MessageBoxIcon.Error);
                 return new Bitmap(5, 5, System.Drawing.Imaging.PixelFormat.Format32bppArgb);
             }
 
@@ -4002,15 +4002,15 @@ namespace RLC3
             Pen PenG = new Pen(new SolidBrush(Color.FromArgb(255, Color.FromArgb(11053224))), 0.5f);
             Pen PenR = new Pen(new SolidBrush(Color.FromArgb(255, Color.FromArgb(12632256))), 0.5f);
             Bitmap bitImage = new Bitmap(ImgX, ImgY, System.Drawing.Imaging.PixelFormat.Format32bppArgb);
-            Graphics graphSql = Graphics.FromImage(bitImage);
-            graphSql.TextRenderingHint = System.Drawing.Text.TextRenderingHint.ClearTypeGridFit;
-            graphSql.InterpolationMode = System.Drawing.Drawing2D.InterpolationMode.HighQualityBicubic;
+            Graphics graph = Graphics.FromImage(bitImage);
+            graph.TextRenderingHint = System.Drawing.Text.TextRenderingHint.ClearTypeGridFit;
+            graph.InterpolationMode = System.Drawing.Drawing2D.InterpolationMode.HighQualityBicubic;
             Color cBk = Color.FromArgb(int.Parse(ks[2], System.Globalization.NumberStyles.AllowHexSpecifier));
-            graphSql.Clear(Color.FromArgb(255, cBk));
-            graphSql.SmoothingMode = System.Drawing.Drawing2D.SmoothingMode.None;
+            graph.Clear(Color.FromArgb(255, cBk));
+            graph.SmoothingMode = System.Drawing.Drawing2D.SmoothingMode.None;
 
             SolidBrush backBrush = new SolidBrush(Color.FromArgb(255, LineCor));
-            graphSql.FillRectangle(backBrush, Xpoint, Ypoint, sizeX, sizeY);
+            graph.FillRectangle(backBrush, Xpoint, Ypoint, sizeX, sizeY);
             backBrush = new SolidBrush(Color.FromArgb(255, Color.FromArgb(int.Parse(ks[1], System.Globalization.NumberStyles.AllowHexSpecifier))));
 
             FT = new Font("Arial", 13, GraphicsUnit.Pixel);
@@ -4020,46 +4020,46 @@ namespace RLC3
             int lblX, lblW;
             for (xcc = 0; xcc <= Ev.Lap; xcc++)
             {
-                graphSql.DrawLine(PenG, Xpoint + xcc * DX, Ypoint - 1, Xpoint + xcc * DX, Ypoint + sizeY - 1);
+                graph.DrawLine(PenG, Xpoint + xcc * DX, Ypoint - 1, Xpoint + xcc * DX, Ypoint + sizeY - 1);
                 lbl = (xcc + 1).ToString("0");
                 if (xcc == Ev.Lap) { lbl = "F"; }
                 lblW = TextRenderer.MeasureText(lbl, FT).Width;
                 lblX = Xpoint + xcc * DX - lblW / 2 + 2;
                 if (lblX > Zpoint)
                 {
-                    graphSql.DrawString(lbl, FT, backBrush, lblX, Ypoint - 16);
+                    graph.DrawString(lbl, FT, backBrush, lblX, Ypoint - 16);
                     Zpoint = lblX + lblW;
                 }
             }
             chs = Convert.ToInt32(-minTm2 / tmp) + Ypoint;
-            graphSql.DrawLine(PenR, Xpoint - 1, chs, Xpoint + sizeX, chs);
-            graphSql.DrawString("0", FT, backBrush, Xpoint - 13, chs - 7);
+            graph.DrawLine(PenR, Xpoint - 1, chs, Xpoint + sizeX, chs);
+            graph.DrawString("0", FT, backBrush, Xpoint - 13, chs - 7);
             for (xcc = chs - 35; xcc > Ypoint; xcc -= 35)
             {
-                graphSql.DrawLine(PenG, Xpoint, xcc, Xpoint + sizeX, xcc);
+                graph.DrawLine(PenG, Xpoint, xcc, Xpoint + sizeX, xcc);
                 decimal dx = Math.Abs(minTm2 + (decimal)(xcc - Ypoint) * tmp);
-                tmp3 = dx.ToString("0.0");
-                Zpoint = TextRenderer.MeasureText(tmp3, FT).Width;
-                graphSql.DrawString(tmp3, FT, backBrush, Xpoint - Zpoint + 3, xcc - 7);
+                txt = dx.ToString("0.0");
+                Zpoint = TextRenderer.MeasureText(txt, FT).Width;
+                graph.DrawString(txt, FT, backBrush, Xpoint - Zpoint + 3, xcc - 7);
             }
             for (xcc = chs + 35; xcc < (Ypoint + sizeY); xcc += 35)
             {
-                graphSql.DrawLine(PenG, Xpoint, xcc, Xpoint + sizeX, xcc);
+                graph.DrawLine(PenG, Xpoint, xcc, Xpoint + sizeX, xcc);
                 if (xcc < (Ypoint + sizeY) - 15)
                 {
                     decimal dx = minTm2 + (decimal)(xcc - Ypoint) * tmp;
-                    tmp3 = dx.ToString("0.0");
-                    Zpoint = TextRenderer.MeasureText(tmp3, FT).Width;
-                    graphSql.DrawString(tmp3, FT, backBrush, Xpoint - Zpoint + 3, xcc - 7);
+                    txt = dx.ToString("0.0");
+                    Zpoint = TextRenderer.MeasureText(txt, FT).Width;
+                    graph.DrawString(txt, FT, backBrush, Xpoint - Zpoint + 3, xcc - 7);
                 }
             }
 
-            graphSql.DrawString("(sec)", FT, backBrush, Xpoint - 35, Ypoint + sizeY - 12);
+            graph.DrawString("(sec)", FT, backBrush, Xpoint - 35, Ypoint + sizeY - 12);
 
             PenR.Dispose();
             PenG.Dispose();
 
-            graphSql.SmoothingMode = System.Drawing.Drawing2D.SmoothingMode.AntiAlias;
+            graph.SmoothingMode = System.Drawing.Drawing2D.SmoothingMode.AntiAlias;
             FT = new Font("Arial", 13, GraphicsUnit.Pixel);
             Point[] pTm = new Point[Ev.P.Count];
 
@@ -4091,7 +4091,7 @@ namespace RLC3
                                 pe.Y = Convert.ToInt32((diff - minTm2) / tmp) + Ypoint;
                                 if ((Tcc == Ev.P[ycc].RunLap) && (Ev.Lap > Ev.P[ycc].RunLap)) { pen.EndCap = System.Drawing.Drawing2D.LineCap.RoundAnchor; }
                                 if (Ev.P[ycc].Lap[Tcc - 1].Cut) { pen.DashPattern = new float[] { 1.2f, 0.9f }; pen.DashStyle = System.Drawing.Drawing2D.DashStyle.Custom; }
-                                graphSql.DrawLine(pen, pp, pe);
+                                graph.DrawLine(pen, pp, pe);
                                 pen.DashStyle = System.Drawing.Drawing2D.DashStyle.Solid;
                                 pp = pe;
                                 pTm[ycc] = pe;
@@ -4103,10 +4103,10 @@ namespace RLC3
             }
 
             //下にベース貼り付け
-            graphSql.SmoothingMode = System.Drawing.Drawing2D.SmoothingMode.None;
-            graphSql.FillRectangle(new SolidBrush(Color.FromArgb(255, cBk)), Xpoint, Ypoint + sizeY, sizeX, 100);
+            graph.SmoothingMode = System.Drawing.Drawing2D.SmoothingMode.None;
+            graph.FillRectangle(new SolidBrush(Color.FromArgb(255, cBk)), Xpoint, Ypoint + sizeY, sizeX, 100);
 
-            graphSql.SmoothingMode = System.Drawing.Drawing2D.SmoothingMode.AntiAlias;
+            graph.SmoothingMode = System.Drawing.Drawing2D.SmoothingMode.AntiAlias;
 
             //ドライバー名の表示位置決定、重なる場合は上下にずらす
             bool[] YosanFlag = new bool[ImgY];//各行ごとに使われているか記載
@@ -4182,10 +4182,10 @@ namespace RLC3
                         cPen.DashPattern = new float[] { 4, 2.5f };
                         cPen.DashStyle = System.Drawing.Drawing2D.DashStyle.Custom;
                     }
-                    graphSql.DrawLine(cPen, pTm[ycc].X, pTm[ycc].Y, Xpoint + sizeX + 8, Yp);
+                    graph.DrawLine(cPen, pTm[ycc].X, pTm[ycc].Y, Xpoint + sizeX + 8, Yp);
                     int Xchek = Xpoint + sizeX + 13 + ((Ev.Lap == Ev.P[ycc].RunLap) ? 0 : 5);
-                    graphSql.DrawLine(cPen, Xpoint + sizeX + 8, Yp, Xchek, Yp);
-                    graphSql.DrawString(String.Format("{0:0}:{1}", ycc + 1, Ev.P[ycc].Name), FT, backBrush, Xchek - 1, Yp - 8);
+                    graph.DrawLine(cPen, Xpoint + sizeX + 8, Yp, Xchek, Yp);
+                    graph.DrawString(String.Format("{0:0}:{1}", ycc + 1, Ev.P[ycc].Name), FT, backBrush, Xchek - 1, Yp - 8);
                     for (xcc = Yp - 5; xcc < Yp + 8; xcc++) { YosanFlag[xcc] = true; }
                     AfterFlag[ycc] = true;
                 }
@@ -4195,31 +4195,31 @@ namespace RLC3
             //未処理車のLINE&text処理部
             chs = Ypoint + sizeY - 10;
 
-            graphSql.SmoothingMode = System.Drawing.Drawing2D.SmoothingMode.None;
+            graph.SmoothingMode = System.Drawing.Drawing2D.SmoothingMode.None;
             for (ycc = Ev.Entry - 1; ycc >= 0; ycc--)
             {
                 if (AfterFlag[ycc] == false)
                 {
                     Pen pen = new Pen(new SolidBrush(Color.FromArgb(230, Ev.P[ycc].UniqColor)), 2.5f);
-                    graphSql.DrawLine(pen, Xpoint + 8, chs, Xpoint + 25, chs);
-                    graphSql.DrawString(String.Format("{0:0}:{1}", ycc + 1, Ev.P[ycc].Name), FT, new SolidBrush(Color.FromArgb(200, Color.FromArgb(100, 100, 100))), Xpoint + 25, chs - 7);
-                    graphSql.DrawString(String.Format("{0:0}:{1}", ycc + 1, Ev.P[ycc].Name), FT, new SolidBrush(Color.FromArgb(255, Color.FromArgb(250, 250, 250))), Xpoint + 24, chs - 8);
+                    graph.DrawLine(pen, Xpoint + 8, chs, Xpoint + 25, chs);
+                    graph.DrawString(String.Format("{0:0}:{1}", ycc + 1, Ev.P[ycc].Name), FT, new SolidBrush(Color.FromArgb(200, Color.FromArgb(100, 100, 100))), Xpoint + 25, chs - 7);
+                    graph.DrawString(String.Format("{0:0}:{1}", ycc + 1, Ev.P[ycc].Name), FT, new SolidBrush(Color.FromArgb(255, Color.FromArgb(250, 250, 250))), Xpoint + 24, chs - 8);
                     chs -= 16;
                 }
             }
 
-            tmp3 = "Time Difference:";
+            txt = "Time Difference:";
             FT = new Font("Verdana", 15, GraphicsUnit.Pixel);
             backBrush = new SolidBrush(Color.FromArgb(255, Color.FromArgb(3158064)));
-            graphSql.DrawString(tmp3, FT, backBrush, 3, 1);
+            graph.DrawString(txt, FT, backBrush, 3, 1);
             backBrush = new SolidBrush(Color.FromArgb(255, Color.FromArgb(int.Parse(ks[1], System.Globalization.NumberStyles.AllowHexSpecifier))));
-            graphSql.DrawString(tmp3, FT, backBrush, 2, 0);
+            graph.DrawString(txt, FT, backBrush, 2, 0);
             FT = new Font("Arial", 13, GraphicsUnit.Pixel);
-            tmp3 = String.Format("Average laptime of winner: {0}", Sec2Str(avgTm));
+            txt = String.Format("Average laptime of winner: {0}", Sec2Str(avgTm));
 
-            graphSql.DrawString(tmp3, FT, backBrush, Xpoint + sizeX - TextRenderer.MeasureText(tmp3, FT).Width, Ypoint + sizeY - 1);
+            graph.DrawString(txt, FT, backBrush, Xpoint + sizeX - TextRenderer.MeasureText(txt, FT).Width, Ypoint + sizeY - 1);
             backBrush.Dispose();
-            graphSql.Dispose();
+            graph.Dispose();
 
             return bitImage;
         }
@@ -4227,10 +4227,10 @@ namespace RLC3
         //リプレイファイルの読み込み
         private static void makeReplayLink(StreamWriter HT, RaceEvent Ev)
         {
-            string grbr = System.IO.Path.GetFileNameWithoutExtension(Ev.OutFileName) + ".vcr";
-            if (System.IO.File.Exists(System.IO.Path.GetDirectoryName(Ev.OutFileName) + App.SP + grbr))
+            string vcrName = System.IO.Path.GetFileNameWithoutExtension(Ev.OutFileName) + ".vcr";
+            if (System.IO.File.Exists(System.IO.Path.GetDirectoryName(Ev.OutFileName) + App.SP + vcrName))
             {
-                HT.WriteLine("<p><a href=\"{0}\">&gt;Replay File Download</a></p>", grbr);
+                HT.WriteLine("<p><a href=\"{0}\">&gt;Replay File Download</a></p>", vcrName);
                 return;
             }
 
@@ -4278,8 +4278,8 @@ namespace RLC3
                 ts = FI.LastWriteTime.Subtract(dateLST);
                 if (ts.TotalSeconds > 0 && ts.TotalDays < 1 && ts.TotalMinutes < 15)
                 {
-                    System.IO.File.Copy(FI.FullName, System.IO.Path.GetDirectoryName(Ev.OutFileName) + App.SP + grbr);
-                    HT.WriteLine("<p><a href=\"{0}\">&gt;Replay File Download</a></p>", grbr);
+                    System.IO.File.Copy(FI.FullName, System.IO.Path.GetDirectoryName(Ev.OutFileName) + App.SP + vcrName);
+                    HT.WriteLine("<p><a href=\"{0}\">&gt;Replay File Download</a></p>", vcrName);
                     break;
                 }
             }
