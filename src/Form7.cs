@@ -636,12 +636,10 @@ namespace RLC3
             TB[15] = textBox15;
             TB[16] = textBox16;
             TB[17] = textBox18;
-            string str = (string)PW;
-            string[] parts;
             int i;
             // PW must split into at least 18 parts, or the loop throws IndexOutOfRangeException.
             // Parts after the 18th are ignored.
-            parts = str.Split(',');
+            string[] parts = PW.Split(',');
             for (i = 0; i < 18; i++) {
                 TB[i].Text = parts[i];
                 TB[i].LostFocus += new EventHandler(this.inputtextcheck);

@@ -92,12 +92,11 @@ namespace RLC3
 			this.TB[17] = textBox18;
 
 			// getting textBox[x] of the string.
-			var _PointStr = SetPoint;
 			// Field i of SetPoint fills TB[i]. The same order is written back on close.
-			var _PointWide = _PointStr.Split(new[] { ',' });
+			var parts = SetPoint.Split(new[] { ',' });
 
 			for (var i = 0; i < 18; i++) {
-				this.TB[i].Text = _PointWide[i];
+				this.TB[i].Text = parts[i];
 
 				// bind eventhandler
 				this.TB[i].LostFocus += inputtextcheck;
@@ -138,11 +137,11 @@ namespace RLC3
 
 			if (I < MIN)
 			{
-				I = Convert.ToInt32(MIN);
+				I = MIN;
 			}
 			else if (I > MAX)
 			{
-				I = Convert.ToInt32(MAX);
+				I = MAX;
 			}
 
 			// Reformatting the number drops leading zeros, so "007" becomes "7".

@@ -149,8 +149,8 @@ namespace RLC3
                     //距離 周回集計
                     OS.Sp[sID].RunLap += P.RunLap;
                     OS.Sp[sID].RunLap_Base += rEv.Lap;
-                    OS.Sp[sID].RunLength += ((double)P.RunLap * rEv.Cource_Length);
-                    OS.Sp[sID].RunLength_Base += ((double)rEv.Lap * rEv.Cource_Length);
+                    OS.Sp[sID].RunLength += (P.RunLap * rEv.Cource_Length);
+                    OS.Sp[sID].RunLength_Base += (rEv.Lap * rEv.Cource_Length);
 
                     //自動車集計
                     if (SEt.Out_CarSelect)
@@ -1357,8 +1357,7 @@ namespace RLC3
             StreamReader SR = new StreamReader(Eve.Log_Race);
 
             if (SR.Peek() == -1) { Eve.Success = 6; SR.Close(); SR.Dispose(); return; }
-            string str = "";
-            str = SR.ReadLine();
+            string str = SR.ReadLine();
             if (str != "[Header]" && !str.StartsWith("//[[gMa1")) { Eve.Success = 3; SR.Close(); SR.Dispose(); return; }
 
             string str2 = "";
@@ -1678,7 +1677,6 @@ namespace RLC3
                                 XR.Read();
                                 Eve.Course_FullName = XR.Value;
                                 Eve.Course_IDName = XR.Value.Replace(" ", "");
-                                Eve.Course_IDName = System.Text.RegularExpressions.Regex.Replace(XR.Value, " ", "");
                                 if (Eve.Course_IDName.Length > 15)
                                 {
                                     Eve.Course_IDName = System.Text.RegularExpressions.Regex.Replace(Eve.Course_IDName, "([Rr]ace|[Ss]peed)way", "");
@@ -2067,10 +2065,10 @@ namespace RLC3
                         if (bf - dc > 3)
                         {
                             dd = bf - dc;
-                            if (Math.Abs((decimal)25 - dd) < 2) { ccc = 25; }
-                            else if (Math.Abs((decimal)50 - dd) < 2) { ccc = 50; }
-                            else if (Math.Abs((decimal)75 - dd) < 2) { ccc = 75; }
-                            else if (Math.Abs((decimal)100 - dd) < 2) { ccc = 100; }
+                            if (Math.Abs(25 - dd) < 2) { ccc = 25; }
+                            else if (Math.Abs(50 - dd) < 2) { ccc = 50; }
+                            else if (Math.Abs(75 - dd) < 2) { ccc = 75; }
+                            else if (Math.Abs(100 - dd) < 2) { ccc = 100; }
                             else { ccc = (int)dd; }
                             Ev.P[cc].Penalty_Time = ccc;
                         }
@@ -2168,8 +2166,7 @@ namespace RLC3
             {
                 if (QR.Peek() == -1) { Ev.Success = 5; return; }
 
-                string str = "";
-                str = QR.ReadLine();
+                string str = QR.ReadLine();
                 if (str != "[Header]" && !str.StartsWith("//[[gMa1")) { Ev.Success = 6; return; }
 
                 while (QR.Peek() != -1)
@@ -2467,8 +2464,7 @@ namespace RLC3
                     HT.WriteLine("<title>{0}-{1:yyyy/MM/dd} {2}</title>", Ev.Title, Ev.Time_start, Ev.Course_FullName);
                     if (Ev.CSS_InName == "" || !File.Exists(Ev.CSS_InName))
                     {
-                        reg = string.Format("<link rel=\"stylesheet\" type=\"text/css\" href=\"{0}\" />", Get_CSSName(Ev.Title));
-                        HT.WriteLine(reg);
+                        HT.WriteLine("<link rel=\"stylesheet\" type=\"text/css\" href=\"{0}\" />", Get_CSSName(Ev.Title));
                     }
                     else
                     {
@@ -2799,7 +2795,6 @@ namespace RLC3
             }
             HT.WriteLine("<div id=\"QUALIFYING\">");
             HT.WriteLine("<h2>Qualifying Results</h2>");
-            string str;
             string carimg = "";
             if (App.UsebackImage)
             {
@@ -2835,9 +2830,7 @@ namespace RLC3
             {
                 HT.WriteLine("    <tr class=\"{0}\">", EveorOdd(cc));
                 HT.WriteLine("      <td class=\"center\">{0}</td>", cc + 1);
-                str = EP.Name_safe;
-
-                HT.WriteLine("      <td>{0}</td>", str);
+                HT.WriteLine("      <td>{0}</td>", EP.Name_safe);
                 HT.WriteLine("      <td>{0}</td>", EP.CarName_safe);
                 if (Ev.Title != "GT Legends") { HT.WriteLine("      <td>{0}</td>", EP.TeamName_safe); }
                 if (showWG)
@@ -3019,9 +3012,7 @@ namespace RLC3
                 HT.WriteLine("    <tr class=\"{0}\">", EveorOdd(cc));
                 HT.WriteLine("      <td class=\"center\">{0:0}</td>", cc + 1);
                 HT.WriteLine("      <td class=\"center\">{0}</td>", (Ev.Qual || (Ev.Title == "rFactor")) ? (Ev.P[cc].Pos_Start + 1).ToString("0") : "-");
-                str = Ev.P[cc].Name_safe;
-
-                HT.WriteLine("      <td>{0}</td>", str);
+                HT.WriteLine("      <td>{0}</td>", Ev.P[cc].Name_safe);
                 if (showCar) { HT.WriteLine("      <td>{0}</td>", Ev.P[cc].CarName_safe); }
                 if (showTeam) { HT.WriteLine("      <td>{0}</td>", Ev.P[cc].TeamName_safe); }
                 if (showWG)
@@ -3050,7 +3041,7 @@ namespace RLC3
                     }
                     else
                     {
-                        HT.WriteLine("      <td class=\"right\">{0}<br />+{1:0}sec.</td>", Sec2Str(Ev.P[cc].FinishTime - (decimal)Ev.P[cc].Penalty_Time), Ev.P[cc].Penalty_Time);
+                        HT.WriteLine("      <td class=\"right\">{0}<br />+{1:0}sec.</td>", Sec2Str(Ev.P[cc].FinishTime - Ev.P[cc].Penalty_Time), Ev.P[cc].Penalty_Time);
                     }
                 }
                 else { HT.WriteLine("      <td class=\"center\">{0}</td>", Ev.P[cc].Reason); }
@@ -3098,7 +3089,6 @@ namespace RLC3
 
             HT.WriteLine("<div id=\"FASTEST\">");
             HT.WriteLine("<h2>Fastest Lap</h2>");
-            string str;
             string carimg = "";
             if (App.UsebackImage)
             {
@@ -3136,8 +3126,7 @@ namespace RLC3
             {
                 HT.WriteLine("    <tr class=\"{0}\">", EveorOdd(cc));
                 HT.WriteLine("      <td class=\"center\">{0:0}</td>", cc + 1);
-                str = EP.Name_safe;
-                HT.WriteLine("      <td>{0}</td>", str);
+                HT.WriteLine("      <td>{0}</td>", EP.Name_safe);
                 HT.WriteLine("      <td>{0}</td>", EP.CarName_safe);
                 if (Ev.Title != "GT Legends") { HT.WriteLine("      <td>{0}</td>", EP.TeamName_safe); }
                 if (showWG)
@@ -3686,7 +3675,7 @@ namespace RLC3
                         if (Tcc > Ev.P[Tcc2].RunLap) { Clb = 86500 + Ev.P[Tcc2].Pos_Finish; }
                         else { Clb = Ev.P[Tcc2].Lap[Tcc].TimeTable; }
 
-                        if (Tcc > Ev.P[Tcc3].RunLap) { Ple = (decimal)(86500 + Ev.P[Tcc3].Pos_Finish); }
+                        if (Tcc > Ev.P[Tcc3].RunLap) { Ple = 86500 + Ev.P[Tcc3].Pos_Finish; }
                         else { Ple = Ev.P[Tcc3].Lap[Tcc].TimeTable; }
 
                         if (Clb > Ple) { Wk[ycc] = Tcc3; Wk[ycc + 1] = Tcc2; }
@@ -3700,12 +3689,12 @@ namespace RLC3
             Xpoint = 45;
             Ypoint = 35;
 
-            int DX = (int)(475 / Ev.Lap);
+            int DX = 475 / Ev.Lap;
             if (DX > 40) { DX = 40; }
             else if (DX < 15) { DX = 15; }
             else if (DX < 20) { DX = 20; }
 
-            int DY = (int)(400 / (Ev.Entry + 1));
+            int DY = 400 / (Ev.Entry + 1);
             if (DY < 15) { DY = 15; }
             else if (DY > 21) { DY = 21; }
 
@@ -3732,8 +3721,8 @@ namespace RLC3
                 if (ks[0] == Ev.Title) { break; }
             }
 
-            Color LineCor = Color.FromArgb(10066329);
-            Pen PenG = new Pen(new SolidBrush(Color.FromArgb(255, Color.FromArgb(11053224))), 0.5f);
+            Color LineCor = Color.FromArgb(0x999999);
+            Pen PenG = new Pen(new SolidBrush(Color.FromArgb(255, Color.FromArgb(0xA8A8A8))), 0.5f);
             Bitmap bitImage = new Bitmap(ImgX, ImgY, System.Drawing.Imaging.PixelFormat.Format32bppArgb);
             Graphics graph = Graphics.FromImage(bitImage);
             graph.TextRenderingHint = System.Drawing.Text.TextRenderingHint.ClearTypeGridFit;
@@ -3841,12 +3830,12 @@ namespace RLC3
             Xpoint = 45;
             Ypoint = 35;
 
-            int DX = (int)(475 / Ev.Lap);
+            int DX = 475 / Ev.Lap;
             if (DX > 40) { DX = 40; }
             else if (DX < 15) { DX = 15; }
             else if (DX < 20) { DX = 20; }
 
-            int DY = (int)(400 / (Ev.Entry + 1));
+            int DY = 400 / (Ev.Entry + 1);
             if (DY < 15) { DY = 15; }
             else if (DY > 21) { DY = 21; }
 
@@ -3908,16 +3897,16 @@ namespace RLC3
             switch (App.TGMode)
             {
                 case 1:
-                    dsp_tm = maxTm * (decimal)1.1;
+                    dsp_tm = maxTm * 1.1m;
                     break;
                 case 2:
-                    dsp_tm = maxTmFin * (decimal)1.1;
+                    dsp_tm = maxTmFin * 1.1m;
                     break;
                 case 3:
                     dsp_tm = avgTm;
                     break;
                 case 4:
-                    dsp_tm = (decimal)App.TGSecSet;
+                    dsp_tm = App.TGSecSet;
                     break;
 
                 default:
@@ -3949,7 +3938,7 @@ namespace RLC3
                     }
                     if ((float)chs / (float)dp.Count > 0.7)
                     {
-                        dsp_tm = maxTmFin * (decimal)1.1;
+                        dsp_tm = maxTmFin * 1.1m;
                     }
                     else
                     {
@@ -3958,7 +3947,7 @@ namespace RLC3
                         {
                             if (maxTm < avgTm * mul)
                             {
-                                dsp_tm = maxTm * (decimal)1.1;
+                                dsp_tm = maxTm * 1.1m;
                                 chl = true;
                                 break;
                             }
@@ -3976,13 +3965,13 @@ namespace RLC3
                         }
                         if (!chl)
                         {
-                            dsp_tm = maxTm * (decimal)1.1;
+                            dsp_tm = maxTm * 1.1m;
                         }
                     }
                     break;
             }
 
-            minTm2 *= (decimal)1.05;
+            minTm2 *= 1.05m;
             tmp = (dsp_tm - minTm2) / sizeY;
             if (tmp == 0)
             {
@@ -3998,9 +3987,9 @@ namespace RLC3
                 if (ks[0] == Ev.Title) { break; }
             }
 
-            Color LineCor = Color.FromArgb(10066329);
-            Pen PenG = new Pen(new SolidBrush(Color.FromArgb(255, Color.FromArgb(11053224))), 0.5f);
-            Pen PenR = new Pen(new SolidBrush(Color.FromArgb(255, Color.FromArgb(12632256))), 0.5f);
+            Color LineCor = Color.FromArgb(0x999999);
+            Pen PenG = new Pen(new SolidBrush(Color.FromArgb(255, Color.FromArgb(0xA8A8A8))), 0.5f);
+            Pen PenR = new Pen(new SolidBrush(Color.FromArgb(255, Color.FromArgb(0xC0C0C0))), 0.5f);
             Bitmap bitImage = new Bitmap(ImgX, ImgY, System.Drawing.Imaging.PixelFormat.Format32bppArgb);
             Graphics graph = Graphics.FromImage(bitImage);
             graph.TextRenderingHint = System.Drawing.Text.TextRenderingHint.ClearTypeGridFit;
@@ -4037,7 +4026,7 @@ namespace RLC3
             for (xcc = chs - 35; xcc > Ypoint; xcc -= 35)
             {
                 graph.DrawLine(PenG, Xpoint, xcc, Xpoint + sizeX, xcc);
-                decimal dx = Math.Abs(minTm2 + (decimal)(xcc - Ypoint) * tmp);
+                decimal dx = Math.Abs(minTm2 + (xcc - Ypoint) * tmp);
                 txt = dx.ToString("0.0");
                 Zpoint = TextRenderer.MeasureText(txt, FT).Width;
                 graph.DrawString(txt, FT, backBrush, Xpoint - Zpoint + 3, xcc - 7);
@@ -4047,7 +4036,7 @@ namespace RLC3
                 graph.DrawLine(PenG, Xpoint, xcc, Xpoint + sizeX, xcc);
                 if (xcc < (Ypoint + sizeY) - 15)
                 {
-                    decimal dx = minTm2 + (decimal)(xcc - Ypoint) * tmp;
+                    decimal dx = minTm2 + (xcc - Ypoint) * tmp;
                     txt = dx.ToString("0.0");
                     Zpoint = TextRenderer.MeasureText(txt, FT).Width;
                     graph.DrawString(txt, FT, backBrush, Xpoint - Zpoint + 3, xcc - 7);
@@ -4210,7 +4199,7 @@ namespace RLC3
 
             txt = "Time Difference:";
             FT = new Font("Verdana", 15, GraphicsUnit.Pixel);
-            backBrush = new SolidBrush(Color.FromArgb(255, Color.FromArgb(3158064)));
+            backBrush = new SolidBrush(Color.FromArgb(255, Color.FromArgb(0x303030)));
             graph.DrawString(txt, FT, backBrush, 3, 1);
             backBrush = new SolidBrush(Color.FromArgb(255, Color.FromArgb(int.Parse(ks[1], System.Globalization.NumberStyles.AllowHexSpecifier))));
             graph.DrawString(txt, FT, backBrush, 2, 0);
