@@ -357,11 +357,11 @@ namespace RLC3
                     HT.WriteLine("      <td>{0:0}</td>", OS.Sp[cc].TotalPoint);
                     HT.WriteLine("      <td>{0:0.0}</td>", (float)OS.Sp[cc].TotalPoint / (float)OS.Sp[cc].Times_Entry);
 
-                    for (int ev = 0; ev < OS.Rs.Count; ev++)
+                    for (int cc_ev = 0; cc_ev < OS.Rs.Count; cc_ev++)
                     {
-                        if (OS.Sp[cc].Point[ev] >= 0)
+                        if (OS.Sp[cc].Point[cc_ev] >= 0)
                         {
-                            HT.WriteLine("      <td{1}>{0:0}</td>", OS.Sp[cc].Point[ev], OS.Sp[cc].Won[ev] ? " class=\"top\"" : "");
+                            HT.WriteLine("      <td{1}>{0:0}</td>", OS.Sp[cc].Point[cc_ev], OS.Sp[cc].Won[cc_ev] ? " class=\"top\"" : "");
                         }
                         else
                         {
